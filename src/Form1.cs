@@ -13,11 +13,41 @@ namespace TrainingInv2014
 {
     public partial class Form1 : System.Windows.Forms.Form
     {
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool RegisterHotKey(IntPtr hWnd, int id, int fsModifiers, int vk);
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool UnregisterHotKey(IntPtr hWnd, int id);
+        private const int WM_HOTKEY = 0x0312;
+        private const int MOD_CONTROL = 0x2;
+        private const int MOD_SHIFT = 0x4;
+        private string CADSoftware, CourseAbbriviation, TheAppPathFolder, CADSoftwareRelease;
+        private string BundleName1, BundleName2, BundleName3, BundleName4, BundleName5, BundleName6;
+        private string SingleCourseName1, SingleCourseName2, SingleCourseName3, SingleCourseName4, SingleCourseName5, SingleCourseName6, SingleCourseName7, SingleCourseName8;
+        private string SingleCourseName9, SingleCourseName10, SingleCourseName11, SingleCourseName12, SingleCourseName13, SingleCourseName14, SingleCourseName15;
+        private string Bundle1, Bundle2, Bundle3, Bundle4, Bundle5, Bundle6;
+        private string SingleCourseCode1, SingleCourseCode2, SingleCourseCode3, SingleCourseCode4, SingleCourseCode5, SingleCourseCode6, SingleCourseCode7, SingleCourseCode8;
+        private string SingleCourseCode9, SingleCourseCode10, SingleCourseCode11, SingleCourseCode12, SingleCourseCode13, SingleCourseCode14, SingleCourseCode15;
+        private string CDCheckFile, ThisPath, AppPath, CommonAppPath, TheCourseName, OldCourseName, PotentialCourseName;
+        private string InstallationCode, AuthorizationCode, TheRegistrationKey, TheRegKeyTestCode, TheProductKey, SingleCourseCode;
+        private string TheRegistrationKey1, TheRegistrationKey2, TheRegistrationKey3, TheRegistrationKey4, TheRegistrationKey5, TheRegistrationKey6, TheRegistrationKey7, TheRegistrationKey8;
+        private string TheRegistrationKey9, TheRegistrationKey10, TheRegistrationKey11, TheRegistrationKey12, TheRegistrationKey13, TheRegistrationKey14, TheRegistrationKey15;
+        private string TheDate, FormLocation, CDDrive, ControlVisibility, InstallDriveLetter, ComputerName, CADSoftwareAbbreviation;
+        private int MaxNumSingle, InstantMovieTimeSliderButton, WatchFromHistoryList, StaticPlay, BackButtonClick, HistoryCount, DeleteCount, TheMasterIndex;
+        private int TrialMode, StartTheCourseClicked, LLFlag, SpeedButtonMouseOffset, SpeedBarCursorX, VolumeButtonMouseOffset, VolumeBarCursorX, MovieSliderMouseOffset;
+        private double TotalMovieTime, CurrentMovieTime;
+        private bool CourseInstalled, WorkOnline, SpeedButtonMouseDown, VolumeButtonMouseDown, MovieSliderButtonMouseDown;
+        private bool Course1_OKStatus, Course2_OKStatus, Course3_OKStatus, Course4_OKStatus, Course5_OKStatus, Course6_OKStatus, Course7_OKStatus, Course8_OKStatus;
+        private bool Course9_OKStatus, Course10_OKStatus, Course11_OKStatus, Course12_OKStatus, Course13_OKStatus, Course14_OKStatus, Course15_OKStatus;
+        private Xceed.Zip.ZipEvents _m_events;
+        private System.Net.WebClient _wc;
+        // The lesson movies, Support\Lessons\*.wmv sorted by name; TheMasterIndex points into it.
+        private string[] LessonFiles = new string[0];
+
         public Form1()
         {
             // Handlers are attached before InitializeComponent. Layout changes it makes can
-            // therefore raise LocationChanged and Resize, which can save a location before the
-            // form is fully built.
+            // therefore raise LocationChanged and Resize; SaveFormLocation saves nothing until
+            // StartTheCourse has set AppPath.
             Load += Form1_Load;
             LocationChanged += Form1_LocationChanged;
             FormClosing += Form1_FormClosing;
@@ -343,6 +373,117 @@ namespace TrainingInv2014
             {
                 ShortCutKeyPanel.Visible = true;
             }
+        }
+
+        private string App_Path()
+        {
+            return System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+        }
+
+        private void StartTheCourse()
+        {
+            AppPath = ThisPath;
+            TheMasterIndex = System.Convert.ToInt32(System.IO.File.ReadAllLines(AppPath + @"\Support\Control\MasterIndex.txt")[0]);
+            if (System.IO.File.Exists(AppPath + @"\Support\Control\FormLocation.txt"))
+            {
+                string[] TheLocation = System.IO.File.ReadAllText(AppPath + @"\Support\Control\FormLocation.txt").Split(',');
+                Location = new Point(System.Convert.ToInt32(TheLocation[0]), System.Convert.ToInt32(TheLocation[1]));
+            }
+
+            if (System.IO.Directory.Exists(AppPath + @"\Support\Lessons"))
+            {
+                LessonFiles = System.IO.Directory.GetFiles(AppPath + @"\Support\Lessons", "*.wmv");
+                Array.Sort(LessonFiles, StringComparer.Ordinal);
+            }
+
+            // The same ids that WndProc answers and FormClosing unregisters.
+            RegisterHotKey(this.Handle, 100, MOD_CONTROL | MOD_SHIFT, (int)Keys.P);
+            RegisterHotKey(this.Handle, 200, MOD_CONTROL | MOD_SHIFT, (int)Keys.N);
+            RegisterHotKey(this.Handle, 300, MOD_CONTROL | MOD_SHIFT, (int)Keys.B);
+            RegisterHotKey(this.Handle, 400, MOD_CONTROL | MOD_SHIFT, (int)Keys.Left);
+            RegisterHotKey(this.Handle, 500, MOD_CONTROL | MOD_SHIFT, (int)Keys.Right);
+        }
+
+        private void Form1_Resize(object sender, EventArgs e)
+        {
+            SaveFormLocation();
+        }
+
+        private void Form1_ResizeEnd(object sender, EventArgs e)
+        {
+            SaveFormLocation();
+        }
+
+        private void SaveFormLocation()
+        {
+            // Nothing is saved before StartTheCourse has set AppPath, nor while minimized or maximized.
+            if (!string.IsNullOrEmpty(AppPath) && WindowState == FormWindowState.Normal)
+            {
+                FormLocation = Left + "," + Top;
+                System.IO.File.WriteAllText(AppPath + @"\Support\Control\FormLocation.txt", FormLocation);
+            }
+        }
+
+        private void SaveComboBox(ComboBox TheComboBox, string TheFile)
+        {
+            using (System.IO.StreamWriter TheWriter = new System.IO.StreamWriter(TheFile, false))
+            {
+                foreach (object TheItem in TheComboBox.Items)
+                {
+                    TheWriter.WriteLine(TheItem.ToString());
+                }
+            }
+        }
+
+        private void ButtonClick()
+        {
+            new System.Media.SoundPlayer(AppPath + @"\Support\Sounds\Click.wav").Play();
+        }
+
+        private void PlayButtonWasClicked()
+        {
+            if (AxWindowsMediaPlayer1.playState == WMPLib.WMPPlayState.wmppsPlaying)
+            {
+                AxWindowsMediaPlayer1.Ctlcontrols.pause();
+            }
+            else if (AxWindowsMediaPlayer1.playState == WMPLib.WMPPlayState.wmppsPaused)
+            {
+                AxWindowsMediaPlayer1.Ctlcontrols.play();
+            }
+            else
+            {
+                PlayLesson(TheMasterIndex);
+            }
+        }
+
+        private void NextButtonWasClicked()
+        {
+            PlayLesson(TheMasterIndex + 1);
+        }
+
+        private void BackButtonWasClicked()
+        {
+            PlayLesson(TheMasterIndex - 1);
+        }
+
+        // An index outside LessonFiles (no lessons, or before the first or after the last) changes nothing.
+        private void PlayLesson(int TheIndex)
+        {
+            if (TheIndex >= 0 && TheIndex < LessonFiles.Length)
+            {
+                TheMasterIndex = TheIndex;
+                AxWindowsMediaPlayer1.URL = LessonFiles[TheIndex];
+            }
+        }
+
+        private void StepLessonForward()
+        {
+            AxWindowsMediaPlayer1.Ctlcontrols.currentPosition = AxWindowsMediaPlayer1.Ctlcontrols.currentPosition + 10d;
+        }
+
+        private void StepLessonBack()
+        {
+            AxWindowsMediaPlayer1.Ctlcontrols.currentPosition = Math.Max(0d, AxWindowsMediaPlayer1.Ctlcontrols.currentPosition - 10d);
         }
     }
 }
