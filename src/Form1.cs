@@ -274,7 +274,7 @@ namespace TrainingInv2014
             TheMessage = "Only one instance of the Lesson Player\r\ncan be open.\r\n" + " " + "\r\nClick the course icon in the task bar\r\non the bottom of your monitor\r\nscreen to open the course.";
             PurchaseButtonPanel.Visible = false;
             RegisterButtonPanel.Visible = false;
-            ComputerName = (string)Dns.GetHostName();
+            ComputerName = Dns.GetHostName();
             // The saved size is applied before the single-copy check, so even a copy that is about
             // to exit resizes briefly.
             Size = new Size(TrainingInv2014.My.MySettingsProperty.Settings.Form_Size.Width, TrainingInv2014.My.MySettingsProperty.Settings.Form_Size.Height);
@@ -318,8 +318,8 @@ namespace TrainingInv2014
                 MasterIndexComboBox.Items.Clear();
                 // The combo box is cleared and given one item so that SaveComboBox writes exactly
                 // one line, the current TheMasterIndex, to MasterIndex.txt.
-                MasterIndexComboBox.Items.Add((object)TheMasterIndex);
-                SaveComboBox(MasterIndexComboBox, (string)AppPath + @"\Support\Control\MasterIndex.txt");
+                MasterIndexComboBox.Items.Add(TheMasterIndex);
+                SaveComboBox(MasterIndexComboBox, AppPath + @"\Support\Control\MasterIndex.txt");
             }
 
         }
