@@ -277,7 +277,7 @@ namespace TrainingInv2014
             ComputerName = Dns.GetHostName();
             // The saved size is applied before the single-copy check, so even a copy that is about
             // to exit resizes briefly.
-            Size = new Size(TrainingInv2014.My.MySettingsProperty.Settings.Form_Size.Width, TrainingInv2014.My.MySettingsProperty.Settings.Form_Size.Height);
+            Size = TrainingInv2014.My.MySettingsProperty.Settings.Form_Size;
             // GetProcessesByName also counts this process, so a count above 1 means another copy
             // is already running. The match only works while the process name equals
             // TheAppPathFolder, so renaming the executable or this value turns the check off.
@@ -303,7 +303,7 @@ namespace TrainingInv2014
         {
             // This stores the current size in the same setting that Form1_Load reads back at
             // startup.
-            TrainingInv2014.My.MySettingsProperty.Settings.Form_Size = new Size(Size.Width, Size.Height);
+            TrainingInv2014.My.MySettingsProperty.Settings.Form_Size = Size;
             // These ids must match the ones WndProc tests (100 to 500). A hotkey left registered
             // stays bound to this handle until the window is destroyed.
             UnregisterHotKey(this.Handle, 100);
@@ -328,28 +328,27 @@ namespace TrainingInv2014
         {
             if (m.Msg == WM_HOTKEY)
             {
-                IntPtr id = m.WParam;
-                string whk;
+                string TheHotKeyId;
                 // The hotkey id arrives in WParam and is compared as its decimal text. An id
                 // outside 100 to 500 does nothing here.
-                whk = id.ToString();
-                if (whk == "100")
+                TheHotKeyId = m.WParam.ToString();
+                if (TheHotKeyId == "100")
                 {
                     PlayButtonWasClicked();
                 }
-                else if (whk == "200")
+                else if (TheHotKeyId == "200")
                 {
                     NextButtonWasClicked();
                 }
-                else if (whk == "300")
+                else if (TheHotKeyId == "300")
                 {
                     BackButtonWasClicked();
                 }
-                else if (whk == "400")
+                else if (TheHotKeyId == "400")
                 {
                     StepLessonBack();
                 }
-                else if (whk == "500")
+                else if (TheHotKeyId == "500")
                 {
                     StepLessonForward();
                 }
